@@ -1,0 +1,53 @@
+using Busylight;
+using System;
+using System.Windows.Forms;
+using System.Security.Policy;
+
+namespace melsaTor
+{
+    class BusyLight
+    {
+        internal static Tuple<int, int, int> ConvertFromColorCode(System.Drawing.Color colorcode)
+        {
+            Tuple<int, int, int> rgb = new Tuple<int, int, int>(0, 0, 0);
+
+            int red = colorcode.R * 100 / 256;
+            int green = colorcode.G * 100 / 256;
+            int blue = colorcode.B * 100 / 256;
+
+            rgb = new Tuple<int, int, int>(red, green, blue);
+            return rgb;
+        }
+
+        internal static Busylight.BusylightColor ConvertFromColorString(string colorstring)
+        {
+
+            Busylight.BusylightColor result = Busylight.BusylightColor.Off;
+
+            int red = int.Parse(colorstring.Substring(1, 2), System.Globalization.NumberStyles.HexNumber);
+            int green = int.Parse(colorstring.Substring(3, 2), System.Globalization.NumberStyles.HexNumber);
+            int blue = int.Parse(colorstring.Substring(5, 2), System.Globalization.NumberStyles.HexNumber);
+
+            result.BlueRgbValue = blue;
+            result.GreenRgbValue = green;
+            result.RedRgbValue = red;
+
+            return result;
+
+        }
+
+        internal static int ConvertFromSoundString(string soundstring)
+        {
+            int result = 0;
+
+            Busylight.BusylightSoundClip s;
+            if (Enum.TryParse(soundstring, out s))
+            {
+                result = (int)s;
+            }
+
+            return result;
+        }
+
+    }
+}
