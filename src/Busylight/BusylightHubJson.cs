@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using melsaTor.BusylightManager;
+
 namespace Busylight
 {
     internal class BusylightHubDeviceResponse
@@ -50,6 +53,26 @@ namespace Busylight
         public string parameter { get; set; }
         public string path { get; set; }
         public int deviceindex { get; set; } = -1;
+    }
+
+    internal class BusylightHubPulseParameter
+    {
+        public BusylightColor color { get; set; }
+    }
+
+    internal class BusylightHubDataSourceParameter
+    {
+        public string DataSourceName { get; set; }
+        public Dictionary<string, BusylightEventType> eventnames { get; set; }
+    }
+
+    internal class BusylightHubPriorityParameter
+    {
+        public bool enabled { get; set; }
+        public bool IsAlertPriority { get; set; }
+        public string sender { get; set; }
+        public string eventtype { get; set; }
+        public List<string> eventnames { get; set; }
     }
 
     internal class BusylightHubJingleParameter

@@ -11,6 +11,7 @@
 using System;
 using System.Threading;
 using Busylight;
+using melsaTor.BusylightManager;
 
 namespace Zentadex
 {
