@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -24,6 +25,28 @@ namespace Zentadex.Tests
 
             form.Close();
             Assert.Throws<WebException>(() => TestSupport.Send("GET", url));
+        }
+
+        [Fact]
+        public void SecondStartIsRefusedWithAMessage()
+        {
+            using (new Mutex(true, "DF2EB36F-9A02-4A69-A8F7-F49C188DC471"))
+            {
+                var shown = new System.Collections.Generic.List<string>();
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    foreach (Form box in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        shown.Add(box.GetType().Name + ": " + box.Text);
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                typeof(frmBusylightMain).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+                Assert.Equal(new[] { "MessageBoxForm: Busylight HTTP" }, shown);
+            }
         }
 
         [Theory]
