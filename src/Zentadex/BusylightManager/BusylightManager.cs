@@ -110,14 +110,17 @@ namespace Zentadex.BusylightManager
                 IBusylightDevice[] attachedDevices;
                 attachedDevices = BLProperties.busylight.GetAttachedBusylightDeviceList();
 
-                //// seek protection against index out of bound
-                if ((received.deviceindex < 0) || !(received.deviceindex < attachedDevices.Count()))
+                //// seek protection against index out of bound; -1 means the client gave none
+                if (received.deviceindex != -1)
                 {
-                    result = "{ \"response\": \"Device Index not found\"}";
-                }
-                else
-                {
-                    received.path = attachedDevices[received.deviceindex].HIDDevicePath;
+                    if ((received.deviceindex < 0) || !(received.deviceindex < attachedDevices.Count()))
+                    {
+                        result = "{ \"response\": \"Device Index not found\"}";
+                    }
+                    else
+                    {
+                        received.path = attachedDevices[received.deviceindex].HIDDevicePath;
+                    }
                 }
 
 

@@ -132,7 +132,8 @@ namespace Zentadex.HttpServer
                             response.runningcommand.sender = BLProperties.busylight.mydatasource;
                             response.runningcommand.eventtype = BLProperties.busylight.ActualEventType;
                             response.runningcommand.eventname = BLProperties.busylight.ActualEventName;
-                            response.runningcommand.parameter = ret = JsonConvert.SerializeObject(response);
+                            response.runningcommand.parameter = BLProperties.ActualParameter;
+                            ret = JsonConvert.SerializeObject(response);
                             break;
                         }
                     case "busylightdevices":
