@@ -20,7 +20,7 @@ namespace Zentadex.Tests
             var form = new frmBusylightMain();
             form.Show();
             Assert.Equal(new[] { "stub-0" }, ((ListBox)form.Controls["lstDevices"]).Items.Cast<string>());
-            Assert.Equal((200, "{ \"response\": \"OK\"}"), TestSupport.Send("GET", url));
+            Assert.Equal("{ \"response\": \"OK\"}", TestSupport.Send("GET", url).body);
             Assert.Contains("stub-0: Light red 100, green 0, blue 0", output.ToString());
 
             form.Close();

@@ -36,7 +36,7 @@ namespace Zentadex.Tests
             return output;
         }
 
-        internal static (int status, string body) Send(string method, string url, string body = null, string origin = null)
+        internal static (int status, string body, WebHeaderCollection headers) Send(string method, string url, string body = null, string origin = null)
         {
             var request = (HttpWebRequest)WebRequest.Create(url);
             request.Method = method;
@@ -56,7 +56,7 @@ namespace Zentadex.Tests
             }
         }
 
-        static (int, string) Read(HttpWebResponse response) =>
-            ((int)response.StatusCode, new StreamReader(response.GetResponseStream()).ReadToEnd());
+        static (int, string, WebHeaderCollection) Read(HttpWebResponse response) =>
+            ((int)response.StatusCode, new StreamReader(response.GetResponseStream()).ReadToEnd(), response.Headers);
     }
 }
