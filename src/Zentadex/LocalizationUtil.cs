@@ -64,7 +64,7 @@ namespace Zentadex
                 case "de":
                     returnValue = LocStrings_De[stringToGet];
                     break;
-                case "dk":
+                case "da":
                     returnValue = LocStrings_Dk[stringToGet];
                     break;
                 case "es":
@@ -85,7 +85,7 @@ namespace Zentadex
                 case "sk":
                     returnValue = LocStrings_Sk[stringToGet];
                     break;
-                case "zh-hans":
+                case "zh":
                     returnValue = LocStrings_zh[stringToGet];
                     break;
                 default:

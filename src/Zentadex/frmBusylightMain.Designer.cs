@@ -18,6 +18,7 @@ namespace Zentadex
             this.components = new System.ComponentModel.Container();
             this.lblConnectedDevices = new System.Windows.Forms.Label();
             this.lstDevices = new System.Windows.Forms.ListBox();
+            this.lblError = new System.Windows.Forms.Label();
             this.notifyIcon = new System.Windows.Forms.NotifyIcon(this.components);
             this.SuspendLayout();
             // 
@@ -33,6 +34,12 @@ namespace Zentadex
             this.lstDevices.Name = "lstDevices";
             this.lstDevices.Size = new System.Drawing.Size(360, 95);
             // 
+            // lblError
+            // 
+            this.lblError.AutoSize = true;
+            this.lblError.Location = new System.Drawing.Point(12, 131);
+            this.lblError.Name = "lblError";
+            // 
             // notifyIcon
             // 
             this.notifyIcon.Visible = true;
@@ -40,7 +47,8 @@ namespace Zentadex
             // frmBusylightMain
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(384, 137);
+            this.ClientSize = new System.Drawing.Size(384, 155);
+            this.Controls.Add(this.lblError);
             this.Controls.Add(this.lstDevices);
             this.Controls.Add(this.lblConnectedDevices);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -53,6 +61,7 @@ namespace Zentadex
 
         private System.Windows.Forms.Label lblConnectedDevices;
         private System.Windows.Forms.ListBox lstDevices;
+        private System.Windows.Forms.Label lblError;
         private System.Windows.Forms.NotifyIcon notifyIcon;
     }
 }
