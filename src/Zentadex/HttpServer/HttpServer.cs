@@ -60,9 +60,10 @@ namespace Zentadex.HttpServer
 
         private void ListenerCallback(IAsyncResult result)
         {
+            HttpListenerContext? context = null;
             try
             {
-                HttpListenerContext context = listener.EndGetContext(result);
+                context = listener.EndGetContext(result);
                 string error = "OK";
 
                 HttpListenerRequest request = context.Request;
@@ -130,7 +131,8 @@ namespace Zentadex.HttpServer
                     string? Referrer = string.Empty;
                     if (request.Headers.AllKeys.Contains("Origin")) Referrer = request.Headers["Origin"];
 
-                    if (!string.IsNullOrEmpty(Referrer))
+                    // Only pages served from this machine may send commands from a browser
+                    if (!string.IsNullOrEmpty(Referrer) && Uri.TryCreate(Referrer, UriKind.Absolute, out Uri? origin) && origin.IsLoopback)
                     {
                         context.Response.StatusCode = 204;
                         context.Response.AddHeader("Access-Control-Allow-Origin", Referrer);
@@ -140,15 +142,23 @@ namespace Zentadex.HttpServer
                         context.Response.AddHeader("Access-Control-Allow-Headers", "http_token");
                         SendResponse(context,"");
                     }
+                    else
+                    {
+                        if (!string.IsNullOrEmpty(Referrer)) context.Response.StatusCode = 403;
+                        SendResponse(context, "");
+                    }
                 }
                 else
                 {
                     Logger.WriteLine("Request.httpmethod:" + request.HttpMethod);
+                    context.Response.StatusCode = 405;
+                    SendResponse(context, "");
                 }
             }
             catch (Exception exc)
             {
                 Logger.WriteLine("Exception: "+exc);
+                context?.Response.Abort();
             }
         }
 
