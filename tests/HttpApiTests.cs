@@ -89,13 +89,17 @@ namespace Zentadex.Tests
         }
 
         [Fact]
-        public void OptionsWithOriginAnswersTheCorsHeaders()
+        public void OptionsAnswersTheCorsHeadersToPagesOfThisMachineOnly()
         {
-            var (status, _, headers) = TestSupport.Send("OPTIONS", url, origin: "http://page.localhost");
+            var (status, _, headers) = TestSupport.Send("OPTIONS", url, origin: "http://localhost:3000");
             Assert.Equal(204, status);
             Assert.Equal("POST, GET, OPTIONS", headers["Access-Control-Allow-Methods"]);
             Assert.Equal("http_token", headers["Access-Control-Allow-Headers"]);
             Assert.Equal("true", headers["Access-Control-Allow-Private-Network"]);
+
+            (status, _, headers) = TestSupport.Send("OPTIONS", url, origin: "https://site.example");
+            Assert.Equal(403, status);
+            Assert.Null(headers["Access-Control-Allow-Private-Network"]);
         }
 
         [Fact]
@@ -110,6 +114,24 @@ namespace Zentadex.Tests
             Assert.Equal(NotFound, Get("action=light&deviceindex=first"));
             Assert.Equal(NotFound, Get("action=light&deviceindex=2"));
             Assert.Equal(NotFound, Post("{\"action\":\"Off\",\"deviceindex\":2}"));
+            Assert.Equal("", output.ToString());
+        }
+
+        [Fact]
+        public void PostAlertAndReturnReachesTheChosenLight()
+        {
+            Assert.Equal(OK, Post("{\"action\":\"AlertAndReturn\",\"deviceindex\":1,\"parameter\":\"{\\\"color\\\":{\\\"RedRgbValue\\\":100},\\\"clip\\\":3,\\\"volume\\\":50}\"}"));
+            Assert.Equal("light-b: Alert red 100, green 0, blue 0, clip 3, volume 50", output.ToString().Trim());
+        }
+
+        [Fact]
+        public void SynchronizeLightShowsTheLastLightCommandNotALaterQuery()
+        {
+            Post("{\"action\":\"Light\",\"parameter\":\"{\\\"RedRgbValue\\\":60}\"}");
+            Post("{\"action\":\"currentpresence\"}");
+            Post("{\"action\":\"busylightdevices\"}");
+            BusylightManager.BusylightManager.SynchronizeLight();
+            Assert.Equal(4, output.ToString().Split(new[] { "Light red 60" }, StringSplitOptions.None).Length - 1);
         }
 
         [Fact]

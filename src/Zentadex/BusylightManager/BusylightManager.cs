@@ -34,8 +34,6 @@ namespace Zentadex.BusylightManager
 
                 BusylightHubCommand received = GetBusylightHubCommand(context);
 
-                lastcommand = JsonConvert.SerializeObject(received);
-
                 if (received.action == "currentpresence")
                 {
                     BusylightHubPresenceResponse presenceresponse = new BusylightHubPresenceResponse();
@@ -65,6 +63,7 @@ namespace Zentadex.BusylightManager
 
                 } else if (BusylightConnected)
                 {
+                    lastcommand = JsonConvert.SerializeObject(received);
                     string result =  processCommand(received);
 
                     HttpServer.HttpServer.SendResponse(context, result);
@@ -81,6 +80,8 @@ namespace Zentadex.BusylightManager
             catch (Exception ex)
             {
                 Logger.WriteLine("BusylightManager_processExternalMessage: Exception" + ex);
+                context.Response.StatusCode = 400;
+                HttpServer.HttpServer.SendResponse(context, "");
             }
         }
 
@@ -115,7 +116,7 @@ namespace Zentadex.BusylightManager
                 {
                     if ((received.deviceindex < 0) || !(received.deviceindex < attachedDevices.Count()))
                     {
-                        result = "{ \"response\": \"Device Index not found\"}";
+                        return "{ \"response\": \"Device Index not found\"}";
                     }
                     else
                     {
@@ -198,6 +199,7 @@ namespace Zentadex.BusylightManager
             catch (Exception ex)
             {
                 Logger.WriteLine("Pipeserver_MessageReceived: Exception" + ex);
+                result = "{ \"response\": \"ERROR\"}";
             }
 
             return result;
@@ -325,7 +327,7 @@ namespace Zentadex.BusylightManager
             parameters.color = blcolor;
             parameters.clip = sound;
             parameters.volume = volume;
-            parameters.repeatsteps = (byte)seconds;
+            parameters.repeatsteps = (byte)Math.Min(seconds, byte.MaxValue);
 
             string parametersjson = JsonConvert.SerializeObject(parameters);
             AlertSpecificTime(datasource, eventtype, eventname, parameters.color, parameters.clip, parameters.volume, seconds, parametersjson, path);
@@ -351,11 +353,11 @@ namespace Zentadex.BusylightManager
                 BLProperties.busylight.mydatasource = datasource;
                 BLProperties.ActualParameter = parameter;
 
-                BLProperties.busylight.AlertSpecificTime(blcolor, sound, volume, (byte)steps, eventname);
+                BLProperties.busylight.AlertSpecificTime(blcolor, sound, volume, (byte)Math.Min(steps, byte.MaxValue), eventname);
             }
             else
             {
-                BLProperties.busylight.AlertSpecificTimeSingleBL(blcolor, sound, volume, (byte)steps, path);
+                BLProperties.busylight.AlertSpecificTimeSingleBL(blcolor, sound, volume, (byte)Math.Min(steps, byte.MaxValue), path);
             }
         }
 
@@ -389,6 +391,10 @@ namespace Zentadex.BusylightManager
                 BLProperties.ActualParameter = parameter;
 
                 BLProperties.busylight.AlertAndReturn(blcolor, sound, volume, eventname);
+            }
+            else
+            {
+                BLProperties.busylight.AlertSingleBL(blcolor, sound, volume, path);
             }
         }
 

@@ -56,7 +56,7 @@ namespace Zentadex.HttpServer
                     var busylights = ((Busylight.SDK)BLProperties.busylight).GetAttachedBusylightDeviceList();
                     if ((iIndex <0) ||((iIndex >= busylights.Count())))
                     {
-                        ret = "{ \"response\": \"Device Index not found\"}";
+                        return "{ \"response\": \"Device Index not found\"}";
                     }
                     else
                     {
@@ -66,7 +66,7 @@ namespace Zentadex.HttpServer
                 }
                 else
                 {
-                    ret = "{ \"response\": \"Device Index not found\"}";
+                    return "{ \"response\": \"Device Index not found\"}";
                 }
             }
 
@@ -133,15 +133,13 @@ namespace Zentadex.HttpServer
                             response.runningcommand.eventtype = BLProperties.busylight.ActualEventType;
                             response.runningcommand.eventname = BLProperties.busylight.ActualEventName;
                             response.runningcommand.parameter = BLProperties.ActualParameter;
-                            ret = JsonConvert.SerializeObject(response);
-                            break;
+                            return JsonConvert.SerializeObject(response);
                         }
                     case "busylightdevices":
                         {
                             var response = new BusylightHubDeviceResponse();
                             response.busylightDevices = ((Busylight.SDK)BLProperties.busylight).GetAttachedBusylightDeviceList();
-                            ret = JsonConvert.SerializeObject(response.busylightDevices);
-                            break;
+                            return JsonConvert.SerializeObject(response.busylightDevices);
 
                         }
                     default:
@@ -179,7 +177,7 @@ namespace Zentadex.HttpServer
             var pars = parameters?.GetValues(key);
             if (pars != null)
             {
-                int.TryParse(pars[0],out iret);
+                if (int.TryParse(pars[0], out int parsed)) iret = parsed;
             }
             return iret;
         }
