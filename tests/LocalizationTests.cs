@@ -9,6 +9,8 @@ namespace Zentadex.Tests
         [Theory]
         [InlineData("da-DK", LocalizationUtil.LocString.ErrorDuplicateStart, "Busylight er allerede begyndt.")]
         [InlineData("zh-CN", LocalizationUtil.LocString.WindowTitle, "Busylight - 特性")]
+        [InlineData("cs-CZ", LocalizationUtil.LocString.incoming, "příchozí")]
+        [InlineData("sk-SK", LocalizationUtil.LocString.incoming, "prichádzajúce")]
         public void MessagesFollowTheUserInterfaceLanguage(string culture, object text, string expected)
         {
             var before = Thread.CurrentThread.CurrentUICulture;

@@ -39,6 +39,7 @@ namespace Zentadex
             var errorForm = new ErrorForm(e.Exception);
             errorForm.ShowDialog();
             Logger.WriteLine("Application_ThreadException: Now restarting...");
+            m.Close(); // the new copy must not find this one's mutex
             Application.Restart();
         }
 

@@ -204,7 +204,7 @@ namespace Zentadex
             }
             if (!exists)
             {
-                RegistryKey? key1 = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regString);
+                RegistryKey? key1 = _openSubKey(Microsoft.Win32.Registry.CurrentUser, regStringPolicy, false, RegWow64Options.KEY_WOW64_64KEY);
                 if (key1 != null)
                 {
                     exists = key1.GetValueNames().Contains(valuename);
@@ -451,7 +451,7 @@ namespace Zentadex
             { os += " 64 Bit"; }
             else { os += " 32 Bit"; }
 
-            os += GetVersionInfo("ReleaseId");
+            os += " " + GetVersionInfo("ReleaseId");
             os += " Build " + GetVersionInfo("CurrentBuild");
 
             return os;

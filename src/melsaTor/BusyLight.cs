@@ -11,9 +11,9 @@ namespace melsaTor
         {
             Tuple<int, int, int> rgb = new Tuple<int, int, int>(0, 0, 0);
 
-            int red = colorcode.R * 100 / 256;
-            int green = colorcode.G * 100 / 256;
-            int blue = colorcode.B * 100 / 256;
+            int red = colorcode.R * 100 / 255;
+            int green = colorcode.G * 100 / 255;
+            int blue = colorcode.B * 100 / 255;
 
             rgb = new Tuple<int, int, int>(red, green, blue);
             return rgb;
@@ -28,9 +28,9 @@ namespace melsaTor
             int green = int.Parse(colorstring.Substring(3, 2), System.Globalization.NumberStyles.HexNumber);
             int blue = int.Parse(colorstring.Substring(5, 2), System.Globalization.NumberStyles.HexNumber);
 
-            result.BlueRgbValue = blue;
-            result.GreenRgbValue = green;
-            result.RedRgbValue = red;
+            result.BlueRgbValue = blue * 100 / 255;
+            result.GreenRgbValue = green * 100 / 255;
+            result.RedRgbValue = red * 100 / 255;
 
             return result;
 
