@@ -344,7 +344,7 @@ namespace Zentadex.BusylightManager
     );
 
             // calculate seconds
-            int steps = seconds * 10 / 8;
+            int steps = Math.Min(seconds * 10 / 8, byte.MaxValue);
 
             if (string.IsNullOrEmpty(path))
             {
@@ -353,11 +353,11 @@ namespace Zentadex.BusylightManager
                 BLProperties.busylight.mydatasource = datasource;
                 BLProperties.ActualParameter = parameter;
 
-                BLProperties.busylight.AlertSpecificTime(blcolor, sound, volume, (byte)Math.Min(steps, byte.MaxValue), eventname);
+                BLProperties.busylight.AlertSpecificTime(blcolor, sound, volume, (byte)steps, eventname);
             }
             else
             {
-                BLProperties.busylight.AlertSpecificTimeSingleBL(blcolor, sound, volume, (byte)Math.Min(steps, byte.MaxValue), path);
+                BLProperties.busylight.AlertSpecificTimeSingleBL(blcolor, sound, volume, (byte)steps, path);
             }
         }
 
