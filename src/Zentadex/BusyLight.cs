@@ -203,7 +203,7 @@ namespace Zentadex
         /// 1 and 2 use fixed pairs, and 3 reads both bytes from the Kuandobox_Custom_* settings. 0
         /// or any other number falls to the default pair.
         /// </summary>
-        internal int KundoboxSensivity
+        internal int KuandoboxSensivity
         {
             set
             {
@@ -409,7 +409,7 @@ namespace Zentadex
             {
                 // Captured before the next line overwrites the state; read after that point it
                 // would always see Ringing and never mute.
-                bool b = this._actualPresence == PresenceState.Away;
+                bool wasAway = this._actualPresence == PresenceState.Away;
                 this._actualPresence = PresenceState.Ringing;
 
                 if (busylight != null)
@@ -422,12 +422,12 @@ namespace Zentadex
                                                                               GreenRgbValue = Registry.GetDwordValue("Ringing", "Green", 0)
                                                                           };
                     // Pulse without sound when away and mute on away is set
-                    bool hmm = Registry.GetDwordValue("MuteOnAway", 0) > 0;
+                    bool muteOnAway = Registry.GetDwordValue("MuteOnAway", 0) > 0;
                     // Muted only when the previous state was Away and MuteOnAway is above 0.
                     // PulseEventType is switched to Alert for this one call, so the pulse is
                     // posted as an Alert/Call Alert event that StopRinging ends. It is then
                     // restored so presence pulses keep the Presence type.
-                    if (b && hmm)
+                    if (wasAway && muteOnAway)
                     {
                         busylight.PulseEventType = "Alert";
                         busylight.Pulse(busyLightColor, "Call Alert");

@@ -7,7 +7,7 @@ namespace Zentadex
 #pragma warning disable CS8633
     static class Program
     {
-        static Mutex m;
+        static Mutex singleInstanceMutex;
         internal static HttpServer.HttpServer? httpServer;
 
 
@@ -17,7 +17,7 @@ namespace Zentadex
         [STAThread]
         static void Main(string[] args)
         {
-            m = new Mutex(true, "DF2EB36F-9A02-4A69-A8F7-F49C188DC471",out bool createdNew);
+            singleInstanceMutex = new Mutex(true, "DF2EB36F-9A02-4A69-A8F7-F49C188DC471",out bool createdNew);
             if (!createdNew)
             {
                 MessageBox.Show(LocalizationUtil.GetLocString(LocalizationUtil.LocString.ErrorDuplicateStart), LocalizationUtil.GetLocString(LocalizationUtil.LocString.Software_found_header),
@@ -39,7 +39,7 @@ namespace Zentadex
             var errorForm = new ErrorForm(e.Exception);
             errorForm.ShowDialog();
             Logger.WriteLine("Application_ThreadException: Now restarting...");
-            m.Close(); // the new copy must not find this one's mutex
+            singleInstanceMutex.Close(); // the new copy must not find this one's mutex
             Application.Restart();
         }
 

@@ -162,24 +162,24 @@ namespace Zentadex.HttpServer
         }
         private static string TryGetStringValue(string key, NameValueCollection? parameters, string defaultvalue = "")
         {
-            string iret = defaultvalue;
+            string value = defaultvalue;
             var pars = parameters?.GetValues(key);
             if (pars != null)
             {
-                iret = pars[0];
+                value = pars[0];
             }
-            return iret;
+            return value;
         }
 
         private static int TryGetValue(string key, NameValueCollection? parameters, int defaultvalue = 0)
         {
-            int iret = defaultvalue;
+            int value = defaultvalue;
             var pars = parameters?.GetValues(key);
             if (pars != null)
             {
-                if (int.TryParse(pars[0], out int parsed)) iret = parsed;
+                if (int.TryParse(pars[0], out int parsed)) value = parsed;
             }
-            return iret;
+            return value;
         }
 
     }

@@ -128,14 +128,14 @@ namespace Zentadex.HttpServer
                     {
                         Logger.WriteLine(item + " " + request.Headers[item]);
                     }
-                    string? Referrer = string.Empty;
-                    if (request.Headers.AllKeys.Contains("Origin")) Referrer = request.Headers["Origin"];
+                    string? origin = string.Empty;
+                    if (request.Headers.AllKeys.Contains("Origin")) origin = request.Headers["Origin"];
 
                     // Only pages served from this machine may send commands from a browser
-                    if (!string.IsNullOrEmpty(Referrer) && Uri.TryCreate(Referrer, UriKind.Absolute, out Uri? origin) && origin.IsLoopback)
+                    if (!string.IsNullOrEmpty(origin) && Uri.TryCreate(origin, UriKind.Absolute, out Uri? originUri) && originUri.IsLoopback)
                     {
                         context.Response.StatusCode = 204;
-                        context.Response.AddHeader("Access-Control-Allow-Origin", Referrer);
+                        context.Response.AddHeader("Access-Control-Allow-Origin", origin);
                         context.Response.AddHeader("Access-Control-Allow-Methods", "POST, GET, OPTIONS");
                         context.Response.AddHeader("Access-Control-Allow-Private-Network", "true");
                         context.Response.AddHeader("Access-Control-Max-Age", "86400");
@@ -144,7 +144,7 @@ namespace Zentadex.HttpServer
                     }
                     else
                     {
-                        if (!string.IsNullOrEmpty(Referrer)) context.Response.StatusCode = 403;
+                        if (!string.IsNullOrEmpty(origin)) context.Response.StatusCode = 403;
                         SendResponse(context, "");
                     }
                 }
