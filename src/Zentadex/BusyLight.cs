@@ -710,14 +710,13 @@ namespace Zentadex
         internal void SetSoundCheck(bool playSound)
         {
             Logger.WriteLine("Busylight.SetSoundCheck called");
-            int r = Registry.GetDwordValue("SoundClip", 1);
-            BusylightSoundClip s = (BusylightSoundClip)r;
+            BusylightSoundClip sound = (BusylightSoundClip)Registry.GetDwordValue("SoundClip", 1);
 
             if (playSound)
             {
-                int v = Registry.GetDwordValue("Volume", this.defaultvalues.default_volume);
+                BusylightVolume volume = (BusylightVolume)Registry.GetDwordValue("Volume", this.defaultvalues.default_volume);
 
-                busylight.AlertAndReturn(BusylightColor.Red, s, (BusylightVolume)v, "Test");
+                busylight.AlertAndReturn(BusylightColor.Red, sound, volume, "Test");
                 Thread.Sleep(5000);
                 busylight.EndEvent(busylight.AlertEventType,"Test");
 
@@ -743,13 +742,13 @@ namespace Zentadex
                                                         GreenRgbValue = Registry.GetDwordValue("IMAlert", "Green", 0)
                                                     };
 
-                BusylightVolume v = 0;
+                BusylightVolume volume = 0;
                 if (IMAlertWithSound)
                 {
-                    v = (BusylightVolume)Registry.GetDwordValue("Volume", default_IM_volume);
+                    volume = (BusylightVolume)Registry.GetDwordValue("Volume", default_IM_volume);
                 }
 
-                busylight.Jingle(busyLightColor, BusylightJingleClip.Ding5_3Sec, v, "Test");
+                busylight.Jingle(busyLightColor, BusylightJingleClip.Ding5_3Sec, volume, "Test");
             }
             else
             {
@@ -765,13 +764,12 @@ namespace Zentadex
         internal void SetVolumeCheck(bool playSound)
         {
             Logger.WriteLine("Busylight.SetVolumeCheck called");
-            int v = Registry.GetDwordValue("Volume", this.defaultvalues.default_volume);
+            BusylightVolume volume = (BusylightVolume)Registry.GetDwordValue("Volume", this.defaultvalues.default_volume);
             if (playSound)
             {
-                int r = Registry.GetDwordValue("SoundClip", 5);
-                BusylightSoundClip s = (BusylightSoundClip)r;
+                BusylightSoundClip sound = (BusylightSoundClip)Registry.GetDwordValue("SoundClip", 5);
 
-                busylight.AlertAndReturn(BusylightColor.Red, s, (BusylightVolume)v, "Test");
+                busylight.AlertAndReturn(BusylightColor.Red, sound, volume, "Test");
                 Thread.Sleep(2000);
                 this.DisplayPresence(this._actualPresence);
             }
@@ -789,10 +787,6 @@ namespace Zentadex
 
             if (presence.HasValue)
             {
-                int v = Registry.GetDwordValue("Volume", this.defaultvalues.default_volume);
-                int r = Registry.GetDwordValue("SoundClip", 5);
-                BusylightSoundClip s = (BusylightSoundClip)r;
-
                 switch (presence.Value)
                 {
                     case PresenceState.Available:

@@ -232,11 +232,11 @@ namespace Zentadex
         internal static object GetHKLMValue(string regkey, string key)
         {
             object v = null;
-            RegistryKey? rkey1 = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regkey);
+            RegistryKey? rkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regkey);
 
-            if (rkey1 != null)
+            if (rkey != null)
             {
-                v = rkey1.GetValue(key);
+                v = rkey.GetValue(key);
             }
             return v;
         }
@@ -295,7 +295,6 @@ namespace Zentadex
         public static List<string> GetStringList(string name, out Boolean readOnly)
         {
             List<string> ret = new List<string>();
-            List<Boolean> readonlys = new List<Boolean>();
             object? v = GetValue(name, null, out readOnly);
             if (v != null)
             {
@@ -303,7 +302,6 @@ namespace Zentadex
                 for (int i = 0; i < tmp.Length; i++)
                 {
                     ret.Add(tmp[i]);
-                    readonlys.Add(readOnly);
                 }
             }
 

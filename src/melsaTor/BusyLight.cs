@@ -9,14 +9,11 @@ namespace melsaTor
     {
         internal static Tuple<int, int, int> ConvertFromColorCode(System.Drawing.Color colorcode)
         {
-            Tuple<int, int, int> rgb = new Tuple<int, int, int>(0, 0, 0);
-
             int red = colorcode.R * 100 / 255;
             int green = colorcode.G * 100 / 255;
             int blue = colorcode.B * 100 / 255;
 
-            rgb = new Tuple<int, int, int>(red, green, blue);
-            return rgb;
+            return new Tuple<int, int, int>(red, green, blue);
         }
 
         internal static Busylight.BusylightColor ConvertFromColorString(string colorstring)

@@ -22,9 +22,7 @@ namespace Zentadex.BusylightManager
 
             Logger.WriteLine("BusylightManager_processPostRequest: Message is [" + data + "]");
 
-            BusylightHubCommand cmd = JsonConvert.DeserializeObject<BusylightHubCommand>(data);
-
-            return cmd;
+            return JsonConvert.DeserializeObject<BusylightHubCommand>(data);
         }
 
         internal static void processPostRequest(HttpListenerContext context)
@@ -108,8 +106,7 @@ namespace Zentadex.BusylightManager
 
                 BLProperties.ActualParameter = received.parameter;
 
-                IBusylightDevice[] attachedDevices;
-                attachedDevices = BLProperties.busylight.GetAttachedBusylightDeviceList();
+                IBusylightDevice[] attachedDevices = BLProperties.busylight.GetAttachedBusylightDeviceList();
 
                 //// seek protection against index out of bound; -1 means the client gave none
                 if (received.deviceindex != -1)
@@ -436,8 +433,8 @@ namespace Zentadex.BusylightManager
             Logger.WriteLine("BusylightManager.Light: datasource: [" + datasource + "]"
                 + " eventtype: [" + eventtype + "] eventname: [" + eventname + "]"
                 + " color: [" + blcolor + "]"
-                + " sound: [" + 0.ToString() + "]"
-                + " volume: [" + 0.ToString() + "]"
+                + " sound: [0]"
+                + " volume: [0]"
                 + " path: [" + path + "]"
                 );
 

@@ -53,7 +53,7 @@ namespace Zentadex.HttpServer
                 int iIndex;
                 if (int.TryParse(deviceindex[0], out iIndex))
                 {
-                    var busylights = ((Busylight.SDK)BLProperties.busylight).GetAttachedBusylightDeviceList();
+                    var busylights = BLProperties.busylight.GetAttachedBusylightDeviceList();
                     if ((iIndex <0) ||((iIndex >= busylights.Count())))
                     {
                         return "{ \"response\": \"Device Index not found\"}";
@@ -99,8 +99,8 @@ namespace Zentadex.HttpServer
                     case "jingle":
                         {
                             Busylight.BusylightColor color = ParseColor(parameters);
-                            var sound = (int)TryGetValue("sound", parameters, defaultvalue: 1);
-                            var volume = (int)TryGetValue("volume", parameters, defaultvalue: 75);
+                            var sound = TryGetValue("sound", parameters, defaultvalue: 1);
+                            var volume = TryGetValue("volume", parameters, defaultvalue: 75);
                             BusylightManager.BusylightManager.Jingle("HTTP", "Alert", "Alert", color, (BusylightJingleClip)sound, (BusylightVolume)volume, path);
                             break;
                         }
@@ -138,7 +138,7 @@ namespace Zentadex.HttpServer
                     case "busylightdevices":
                         {
                             var response = new BusylightHubDeviceResponse();
-                            response.busylightDevices = ((Busylight.SDK)BLProperties.busylight).GetAttachedBusylightDeviceList();
+                            response.busylightDevices = BLProperties.busylight.GetAttachedBusylightDeviceList();
                             return JsonConvert.SerializeObject(response.busylightDevices);
 
                         }

@@ -51,8 +51,7 @@ namespace Zentadex.HttpServer
         {
             while (IsRunning)
             {
-                IAsyncResult result;
-                result = listener.BeginGetContext(ListenerCallback, listener);
+                IAsyncResult result = listener.BeginGetContext(ListenerCallback, listener);
                 result.AsyncWaitHandle.WaitOne();
             }
             listener.Close();
@@ -69,9 +68,8 @@ namespace Zentadex.HttpServer
                 HttpListenerRequest request = context.Request;
                 if (request.HttpMethod == "GET")
                 {
-                    string cmd = string.Empty;
                     bool overrideConnected = false;
-                    cmd = request.QueryString["action"];
+                    string cmd = request.QueryString["action"];
                     if (cmd == "busylightdevices")  // Device enumeration needed before data gateway is connected (if not a valid data source)
                     {
                         overrideConnected = true;
