@@ -130,7 +130,7 @@ namespace Zentadex.HttpServer
                     if (request.Headers.AllKeys.Contains("Origin")) origin = request.Headers["Origin"];
 
                     // Only pages served from this machine may send commands from a browser
-                    if (!string.IsNullOrEmpty(origin) && Uri.TryCreate(origin, UriKind.Absolute, out Uri? originUri) && originUri.IsLoopback)
+                    if (Uri.TryCreate(origin, UriKind.Absolute, out Uri? originUri) && originUri.IsLoopback)
                     {
                         context.Response.StatusCode = 204;
                         context.Response.AddHeader("Access-Control-Allow-Origin", origin);
